@@ -665,8 +665,8 @@ namespace Qualerex.MassScheduling.Admin
 						{
 							msgBody = GUIIntercept.ApplyTranslation("One new patient was found. This patient already belongs to another active screening group. Would you like to add the patient to the current screening group?");
 
-							DialogResult dleg = View.UserNotification(msgTitle, msgBody, MessageBoxButtons.YesNo, MessageBoxIcon.Question, false);
-							if (dleg == DialogResult.Yes)
+							DialogResult answer = View.UserNotification(msgTitle, msgBody, MessageBoxButtons.YesNo, MessageBoxIcon.Question, false);
+							if (answer == DialogResult.Yes)
 							{
 								excludeDuplicates = false;
 								return true;

@@ -517,7 +517,7 @@ namespace Qualerex.MassScheduling.Admin
 		/// </summary>
 		private void newGroup_Click(object sender, EventArgs e)
 		{
-			GroupAction(DisplayState.NEW);
+			GroupAction(DisplayState.Add);
 		}
 
 		/// <summary>
@@ -525,7 +525,7 @@ namespace Qualerex.MassScheduling.Admin
 		/// </summary>
 		private void viewGroup_Click(object sender, EventArgs e)
 		{
-			GroupAction(DisplayState.VIEW);
+			GroupAction(DisplayState.View);
 		}
 
 		/// <summary>
@@ -533,7 +533,7 @@ namespace Qualerex.MassScheduling.Admin
 		/// </summary>
 		private void editGroup_Click(object sender, EventArgs e)
 		{
-			GroupAction(DisplayState.EDIT);
+			GroupAction(DisplayState.Edit);
 		}
 		private void View_DeleteGroup()
 		{
@@ -685,7 +685,7 @@ namespace Qualerex.MassScheduling.Admin
 		/// </summary>
 		private void NewGroupMenuItem_Click(object sender, EventArgs e)
 		{
-			GroupAction(DisplayState.NEW);
+			GroupAction(DisplayState.Add);
 		}
 
 		/// <summary>
@@ -693,7 +693,7 @@ namespace Qualerex.MassScheduling.Admin
 		/// </summary>
 		private void ViewGroupMenuItem_Click(object sender, EventArgs e)
 		{
-			GroupAction(DisplayState.VIEW);
+			GroupAction(DisplayState.View);
 		}
 
 		/// <summary>
@@ -701,7 +701,7 @@ namespace Qualerex.MassScheduling.Admin
 		/// </summary>
 		private void EditGroupMenuItem_Click(object sender, EventArgs e)
 		{
-			GroupAction(DisplayState.EDIT);
+			GroupAction(DisplayState.Edit);
 		}
 
 		/// <summary>
@@ -757,11 +757,11 @@ namespace Qualerex.MassScheduling.Admin
 		/// </summary>
 		private void toggleInactiveGroups_Click(object sender, EventArgs e)
 		{
-			// The caption is built from the state before it flips, so while groups are hidden the
-			// button reads "Show HIDE Groups" and then the state becomes SHOW. The order of these
-			// two steps matters.
+			// The caption is built from the state before it flips: while inactive groups are hidden
+			// the button changes to "Show Active Groups" and then the state becomes SHOW. The order
+			// of these two steps matters.
 			ultraExplorerBar1.GetItemByKey(BarItems.ShowActiveInactive.ToString()).Text =
-			ToggleInactiveGroupsMenuItem.Text = GUIIntercept.ApplyTranslation(string.Format("Show {0} Groups", inactiveGroupState.ToString()));
+			ToggleInactiveGroupsMenuItem.Text = GUIIntercept.ApplyTranslation(string.Format("Show {0} Groups", inactiveGroupState == InactiveGroupState.HIDE ? "Active" : "Inactive"));
 			// Negating the underlying int flips the state, so the enum's two members must be
 			// numeric opposites (for example 1 and -1); any other values, or a zero, would not
 			// toggle.
