@@ -70,11 +70,12 @@ namespace Qualerex.MassScheduling.Shell
     }
 
     /// <summary>
-    /// The shell's only element: activated until it closes; each later activation is announced.
+    /// The shell's only element: activated until it closes; each return to it from another window
+    /// is announced.
     /// </summary>
     public class ShellWindow : Form, ICompositElement
     {
-        private bool shown;
+        private bool deactivated;
 
         public ShellWindow(WorkItem rootWorkItem)
         {
@@ -96,12 +97,18 @@ namespace Qualerex.MassScheduling.Shell
 
         public bool IsElementClosing { get; private set; }
 
+        protected override void OnDeactivate(EventArgs e)
+        {
+            deactivated = true;
+            base.OnDeactivate(e);
+        }
+
         protected override void OnActivated(EventArgs e)
         {
             base.OnActivated(e);
-            if (shown && ElementActivatedAction != null)
+            if (deactivated && ElementActivatedAction != null)
                 ElementActivatedAction();
-            shown = true;
+            deactivated = false;
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
+using Qualerex.CompositeUI.Common;
 using Qualerex.MassScheduling.Admin;
 using Qualerex.MassScheduling.Common;
 using Qualerex.MassScheduling.Services.Interface;
@@ -54,57 +55,57 @@ namespace Qualerex.MassScheduling.Tests
             Assert.Equal(new[] { "Error retrieving number of duplicates" }, notes);
         }
 
-        public int GetUniqueDuplicatePatientsCount(decimal screeningGroupTypeKey)
+        int IDuplicatesData.GetUniqueDuplicatePatientsCount(decimal screeningGroupTypeKey)
         {
             throw new InvalidOperationException("datastore down");
         }
 
-        public int GetNumberOfNewPatientsInMammographyFilter(decimal groupKey, out int duplicateCount)
+        int IFilterData.GetNumberOfNewPatientsInMammographyFilter(decimal groupKey, out int duplicateCount)
         {
             duplicateCount = duplicates;
             return newPatients;
         }
 
-        public DataSet ReRunGroupFilter(decimal groupKey, bool excludeDuplicates)
+        DataSet IFilterData.ReRunGroupFilter(decimal groupKey, bool excludeDuplicates)
         {
             excluded = excludeDuplicates;
             return new DataSet();
         }
 
-        public void UpdateScreenGroupXPatientTable(decimal groupKey, DataSet filterResults)
+        void IFilterData.UpdateScreenGroupXPatientTable(decimal groupKey, DataSet filterResults)
         {
         }
 
-        public bool AddPatientToGroup(AddPatientToGroupEventArgs args, ref bool duplicatePatients, ref string errorMessage)
+        bool IFilterData.AddPatientToGroup(AddPatientToGroupEventArgs args, ref bool duplicatePatients, ref string errorMessage)
         {
             throw new NotSupportedException();
         }
 
-        public void RefreshData()
+        void ICustomView.RefreshData()
         {
         }
 
-        public void SelectGroup(decimal groupKey)
+        void IAdminView.SelectGroup(decimal groupKey)
         {
         }
 
-        public void UserNotification(string text)
+        void IUserNotification.UserNotification(string text)
         {
             notes.Add(text);
         }
 
-        public void UserNotification(string title, string body)
+        void IUserNotification.UserNotification(string title, string body)
         {
             notes.Add(body);
         }
 
-        public DialogResult UserNotification(string title, string body, MessageBoxButtons buttons, MessageBoxIcon icon, bool localize)
+        DialogResult IUserNotification.UserNotification(string title, string body, MessageBoxButtons buttons, MessageBoxIcon icon, bool localize)
         {
             notes.Add("yes/no " + body);
             return yesNo;
         }
 
-        public string UserNotification(string title, string message, string[] buttonsCaptions, string[] buttonsValues)
+        string IUserNotification.UserNotification(string title, string message, string[] buttonsCaptions, string[] buttonsValues)
         {
             notes.Add("choices " + message);
             return choice;

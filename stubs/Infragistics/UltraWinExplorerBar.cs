@@ -255,18 +255,29 @@ namespace Infragistics.Win.UltraWinExplorerBar
     public class UltraExplorerBarItem
     {
         private bool visible = true;
+        private DateTime lastClick;
         private string toolTipText;
 
         public UltraExplorerBarItem()
         {
             Settings = new ItemSettings(this);
-            Button.Click += (s, e) => Group?.Bar?.RaiseItemClick(this, false);
-            Button.DoubleClick += (s, e) => Group?.Bar?.RaiseItemClick(this, true);
+            // A second click within the double-click time is the double-click.
+            Button.Click += (s, e) =>
+            {
+                bool second = (DateTime.Now - lastClick).TotalMilliseconds < SystemInformation.DoubleClickTime;
+                lastClick = second ? DateTime.MinValue : DateTime.Now;
+                Group?.Bar?.RaiseItemClick(this, second);
+            };
         }
 
         public ItemSettings Settings { get; }
         internal UltraExplorerBarGroup Group { get; set; }
-        internal Button Button { get; } = new ItemButton();
+        internal Button Button { get; } = new Button
+        {
+            ImageAlign = ContentAlignment.MiddleLeft,
+            TextAlign = ContentAlignment.MiddleLeft,
+            TextImageRelation = TextImageRelation.ImageBeforeText
+        };
 
         public string Key
         {
@@ -306,17 +317,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
             Button.Enabled = Settings.Enabled != DefaultableBoolean.False;
             Button.Image = Settings.AppearancesSmall.Appearance?.Image;
             Group?.Bar?.ToolTip.SetToolTip(Button, toolTipText);
-        }
-
-        private sealed class ItemButton : Button
-        {
-            public ItemButton()
-            {
-                SetStyle(ControlStyles.StandardClick | ControlStyles.StandardDoubleClick, true);
-                ImageAlign = ContentAlignment.MiddleLeft;
-                TextAlign = ContentAlignment.MiddleLeft;
-                TextImageRelation = TextImageRelation.ImageBeforeText;
-            }
         }
     }
 

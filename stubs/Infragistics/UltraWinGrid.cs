@@ -379,8 +379,12 @@ namespace Infragistics.Win.UltraWinGrid
                 binding = true;
                 try
                 {
+                    // The inner grid is bound to a binding source's list rather than to the
+                    // source itself: Mono's grid fails when the source's list changes under a
+                    // current cell, and the caller sets DataSource again after each change.
+                    BindingSource source = value as BindingSource;
                     Inner.DataSource = null;
-                    Inner.DataSource = value;
+                    Inner.DataSource = source == null ? value : source.List;
                     Rebuild();
                 }
                 finally
