@@ -2,7 +2,6 @@
 // module, the product's shared code and the shell call. Objects are built by reflection over the
 // [CreateNew], [ServiceDependency] and [Dependency] properties.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using Microsoft.Practices.CompositeUI.Collections;
@@ -170,7 +169,7 @@ namespace Microsoft.Practices.CompositeUI
 
 namespace Microsoft.Practices.CompositeUI.Collections
 {
-    public class ManagedObjectCollection<TItem> : IEnumerable<TItem>
+    public class ManagedObjectCollection<TItem>
     {
         private readonly WorkItem owner;
         private readonly Dictionary<string, TItem> items = new Dictionary<string, TItem>();
@@ -205,16 +204,6 @@ namespace Microsoft.Practices.CompositeUI.Collections
             TItem item = (TItem)owner.BuildNew(typeToBuild);
             items[id] = item;
             return item;
-        }
-
-        public IEnumerator<TItem> GetEnumerator()
-        {
-            return items.Values.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
         }
     }
 }

@@ -65,10 +65,13 @@ namespace Qualerex.MassScheduling.Services
             return Members.Rows.Cast<DataRow>().Where(member => active.Contains(member["MM_SCREEN_GROUP_KEY"]));
         }
 
-        public bool InOtherActiveGroup(decimal personKey, decimal groupKey)
+        /// <summary>
+        /// The persons in the active groups of the group's type but the group itself.
+        /// </summary>
+        public HashSet<object> PersonsInOtherActiveGroups(decimal groupKey)
         {
             decimal typeKey = (decimal)Group(groupKey)["SCREENING_GROUP_TYPE_KEY"];
-            return MembersOfOtherActiveGroups(typeKey, groupKey).Any(member => personKey.Equals(member["PERSON_KEY"]));
+            return new HashSet<object>(MembersOfOtherActiveGroups(typeKey, groupKey).Select(member => member["PERSON_KEY"]));
         }
 
         public void AddMember(decimal groupKey, object personKey)
@@ -217,7 +220,7 @@ namespace Qualerex.MassScheduling.Services
                 errorMessage = "The patient already belongs to this screening group.";
                 return false;
             }
-            if (!args.ignoreDuplicates && data.InOtherActiveGroup(args.PatientKey, args.ScreenGroupId))
+            if (!args.ignoreDuplicates && data.PersonsInOtherActiveGroups(args.ScreenGroupId).Contains(args.PatientKey))
             {
                 duplicatePatients = true;
                 return false;
@@ -239,7 +242,8 @@ namespace Qualerex.MassScheduling.Services
         public int GetNumberOfNewPatientsInMammographyFilter(decimal groupKey, out int duplicateCount)
         {
             List<DataRow> patients = NewPatients(groupKey);
-            duplicateCount = patients.Count(person => data.InOtherActiveGroup((decimal)person["PERSON_KEY"], groupKey));
+            HashSet<object> inOtherGroups = data.PersonsInOtherActiveGroups(groupKey);
+            duplicateCount = patients.Count(person => inOtherGroups.Contains(person["PERSON_KEY"]));
             return patients.Count;
         }
 
@@ -248,9 +252,10 @@ namespace Qualerex.MassScheduling.Services
             DataSet result = new DataSet();
             DataTable table = result.Tables.Add("PERSON");
             table.Columns.Add("PERSON_KEY", typeof(decimal));
+            HashSet<object> inOtherGroups = data.PersonsInOtherActiveGroups(groupKey);
             foreach (DataRow person in NewPatients(groupKey))
             {
-                if (!excludeDuplicates || !data.InOtherActiveGroup((decimal)person["PERSON_KEY"], groupKey))
+                if (!excludeDuplicates || !inOtherGroups.Contains(person["PERSON_KEY"]))
                     table.Rows.Add(person["PERSON_KEY"]);
             }
             return result;
