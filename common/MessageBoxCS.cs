@@ -36,7 +36,7 @@ namespace Velneto.RISr2.r2Common.Controls
                 form.MinimizeBox = form.MaximizeBox = form.ShowInTaskbar = false;
                 form.AutoSize = true;
                 form.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-                FlowLayoutPanel layout = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true, Padding = new Padding(10) };
+                FlowLayoutPanel layout = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoSize = true, Padding = new Padding(10) };
                 layout.Controls.Add(new Label { Text = Text, AutoSize = true, MaximumSize = new System.Drawing.Size(420, 0) });
                 FlowLayoutPanel row = new FlowLayoutPanel { AutoSize = true };
                 foreach (KeyValuePair<string, string> button in buttons)

@@ -127,11 +127,19 @@ namespace Qualerex.MassScheduling.Tests
         }
 
         /// <summary>
-        /// The next dialog is answered with the button of this text.
+        /// The next dialog is answered with the button of this text, as a user would: only when
+        /// the button shows inside the dialog; else the dialog is closed.
         /// </summary>
         public void Press(string button)
         {
-            answers.Enqueue(dialog => All(dialog).OfType<Button>().First(control => control.Text == button).PerformClick());
+            answers.Enqueue(dialog =>
+            {
+                Button control = All(dialog).OfType<Button>().First(candidate => candidate.Text == button);
+                if (dialog.ClientRectangle.Contains(dialog.RectangleToClient(control.RectangleToScreen(control.ClientRectangle))))
+                    control.PerformClick();
+                else
+                    dialog.Close();
+            });
         }
 
         /// <summary>
