@@ -351,6 +351,7 @@ namespace Qualerex.MassScheduling.Admin
 
 					View.UserNotification("Cannot Delete Screening Group",
 						"Cannot delete the screening group because it has scheduled patients.");
+					UnLockGroup(row);
 				}
 				else
 				{

@@ -171,6 +171,7 @@ namespace Qualerex.MassScheduling.Tests
                 Assert.Contains("this person is not currently a patient", s.Dialogs.Last());
                 Assert.DoesNotContain("PatientKey=5", s.Output);
             });
+                Assert.True(s.Window.RootWorkItem.Services.Get<IAdminGroupsService>().LockMassSchedulingGroup(1, "someone"));
         }
 
         [Fact]
