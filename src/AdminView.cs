@@ -169,7 +169,11 @@ namespace Qualerex.MassScheduling.Admin
 			{
 				// Every later activation of the parent element reloads the grid, with the buttons
 				// disabled while that happens.
-				parentElement.ElementActivatedAction += new Action(RefreshData);
+				parentElement.ElementActivatedAction += delegate
+				{
+					formActivated = parentElement.IsElementActivated;
+					RefreshData();
+				};
 				formActivated = parentElement.IsElementActivated;
 			}
 			ApplyTranslation();
@@ -179,9 +183,7 @@ namespace Qualerex.MassScheduling.Admin
 		}
         private void AdminView_VisibleChanged(object sender, System.EventArgs e)
         {
-			// This reads parentElement before the null check below, so it relies on AdminView_Load
-			// having found an ICompositElement parent first.
-			if (parentElement.IsElementClosing || !parentElement.IsElementActivated)
+			if (null != parentElement && (parentElement.IsElementClosing || !parentElement.IsElementActivated))
 				return;
 			if (AdminWorkItem.Logger.IsDebugEnabled) AdminWorkItem.Logger.Debug(string.Format("AdminView_VisibleChanged"));
 			
@@ -804,8 +806,7 @@ namespace Qualerex.MassScheduling.Admin
 		private void ultraExplorerBar1_ItemClick(object sender, ItemEventArgs e)
 		{
 			// The cases must match the Key strings set in InitializeComponent and the BarItems
-			// names. An unmatched key is ignored. This handler is also wired to ItemDoubleClick,
-			// so a double-click runs the action too.
+			// names. An unmatched key is ignored.
 			switch (e.Item.Key)
 			{
 				case "UnscheduledWorklist":
@@ -1122,7 +1123,6 @@ namespace Qualerex.MassScheduling.Admin
 			this.ultraExplorerBar1.UseOsThemes = Infragistics.Win.DefaultableBoolean.True;
 			this.ultraExplorerBar1.ViewStyle = Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarViewStyle.VisualStudio2005;
 			this.ultraExplorerBar1.ItemClick += new Infragistics.Win.UltraWinExplorerBar.ItemClickEventHandler(this.ultraExplorerBar1_ItemClick);
-			this.ultraExplorerBar1.ItemDoubleClick += new Infragistics.Win.UltraWinExplorerBar.ItemDoubleClickEventHandler(this.ultraExplorerBar1_ItemClick);
 			// 
 			// tabInfo
 			// 

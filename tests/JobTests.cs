@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Qualerex.CompositeUI.Common;
 using Qualerex.MassScheduling.Common;
 using Qualerex.MassScheduling.Services.Interface;
 using Xunit;
@@ -23,6 +24,18 @@ namespace Qualerex.MassScheduling.Tests
                 Assert.Equal("Screening Admin", tab.Text);
                 Assert.Same(s.View, tab.Controls[0]);
                 Assert.Same(s.Window.RootWorkItem.Services.Get<IAdminGroupsService>(), s.View.Presenter.AdminGroups);
+            });
+            Screen.Run(() => new Form(), s =>
+            {
+                s.View.Hide();
+                s.View.Show();
+                Assert.True(s.View.Visible);
+            });
+            Screen.Run(() => new LaterElement(), s =>
+            {
+                Assert.Empty(s.Groups);
+                ((LaterElement)s.Host).Activate();
+                Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, s.Groups);
             });
         }
 
@@ -52,6 +65,9 @@ namespace Qualerex.MassScheduling.Tests
                 s.Click("ShowActiveInactive");
                 Assert.Equal(new[] { "Delta" }, s.Groups);
                 Assert.Equal("Show Active Groups", s.Control<Button>("ShowActiveInactive").Text);
+                s.DoubleClick("ShowActiveInactive");
+                Assert.Equal("Show Inactive Groups", s.Control<Button>("ShowActiveInactive").Text);
+                s.Click("ShowActiveInactive");
                 s.Select("Delta");
                 Assert.True(s.Control<Button>("ViewGroup").Enabled);
                 Assert.All(EditingActions, key => Assert.False(s.Control<Button>(key).Enabled));
@@ -155,6 +171,7 @@ namespace Qualerex.MassScheduling.Tests
                 Assert.Equal(new[] { "Alpha", "Gamma" }, s.Groups);
                 Assert.Contains("because it has scheduled patients", s.Dialogs[2]);
                 Assert.Contains("because it is locked by another user", s.Dialogs[4]);
+                Assert.True(s.Window.RootWorkItem.Services.Get<IAdminGroupsService>().LockMassSchedulingGroup(1, "someone"));
             });
         }
 
@@ -171,7 +188,6 @@ namespace Qualerex.MassScheduling.Tests
                 Assert.Contains("this person is not currently a patient", s.Dialogs.Last());
                 Assert.DoesNotContain("PatientKey=5", s.Output);
             });
-                Assert.True(s.Window.RootWorkItem.Services.Get<IAdminGroupsService>().LockMassSchedulingGroup(1, "someone"));
         }
 
         [Fact]
@@ -288,6 +304,33 @@ namespace Qualerex.MassScheduling.Tests
                 Assert.Equal("Beta", s.Grid.CurrentRow.Cells["NAME"].Value);
                 Assert.True(s.MenuItem("EditGroupMenuItem").Enabled);
             });
+        }
+
+        /// <summary>
+        /// A host element that is activated only after the screen has loaded.
+        /// </summary>
+        private sealed class LaterElement : Form, ICompositElement
+        {
+            private bool activated;
+
+            public event System.Action ElementActivatedAction;
+
+            bool ICompositElement.IsElementActivated
+            {
+                get { return activated; }
+            }
+
+            bool ICompositElement.IsElementClosing
+            {
+                get { return false; }
+            }
+
+            public void Activate()
+            {
+                activated = true;
+                ElementActivatedAction();
+                Application.DoEvents();
+            }
         }
 
         private static void DoubleClick(Screen s, string group)

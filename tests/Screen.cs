@@ -24,6 +24,7 @@ namespace Qualerex.MassScheduling.Tests
     {
         public const string UnlockRight = "UI.MassScheduling.UnLockScreenGroup", FilterRight = "UI.MassScheduling.OpenFilter", TemplateRight = "UI.MassScheduling.OpenTemplate";
         public readonly ShellWindow Window;
+        public readonly Form Host;
         public readonly AdminView View;
         public readonly DataGridView Grid;
         public readonly List<string> Dialogs = new List<string>();
@@ -35,12 +36,21 @@ namespace Qualerex.MassScheduling.Tests
 
         public static void Run(Action<Screen> test, string typeKey = "1", params string[] deniedRights)
         {
+            Run(null, test, typeKey, deniedRights);
+        }
+
+        /// <summary>
+        /// The same, with the shell's workspace shown in the host that this makes, in place of the
+        /// shell's window.
+        /// </summary>
+        public static void Run(Func<Form> host, Action<Screen> test, string typeKey = "1", params string[] deniedRights)
+        {
             Exception failure = null;
             Thread thread = new Thread(() =>
             {
                 try
                 {
-                    using (Screen screen = new Screen(typeKey, deniedRights))
+                    using (Screen screen = new Screen(host, typeKey, deniedRights))
                         test(screen);
                 }
                 catch (Exception e)
@@ -55,7 +65,7 @@ namespace Qualerex.MassScheduling.Tests
                 ExceptionDispatchInfo.Capture(failure).Throw();
         }
 
-        private Screen(string typeKey, string[] deniedRights)
+        private Screen(Func<Form> host, string typeKey, string[] deniedRights)
         {
             foreach (string right in new[] { UnlockRight, FilterRight, TemplateRight })
                 AuthorizationManager.Rights[right] = deniedRights.Contains(right) ? "DENY" : "ALLOW";
@@ -63,9 +73,11 @@ namespace Qualerex.MassScheduling.Tests
             Window = Program.Start(new NameValueCollection { { "DataFile", "data.xml" }, { "UserID", "tester" }, { "ScreeningGroupTypeKey", typeKey } });
             timer.Tick += delegate { Answer(); };
             timer.Start();
-            Window.Show();
+            Host = host == null ? Window : host();
+            Host.Show();
+            Host.Controls.Add(Window.Workspace);
             Application.DoEvents();
-            View = (AdminView)Window.Controls.Find("AdminView", true)[0];
+            View = (AdminView)Host.Controls.Find("AdminView", true)[0];
             Grid = View.Controls.Find("groupsUltraGrid", true)[0].Controls.OfType<DataGridView>().First();
         }
 
@@ -117,6 +129,21 @@ namespace Qualerex.MassScheduling.Tests
         public void Click(string key)
         {
             Control<Button>(key).PerformClick();
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Double-clicks the Actions bar button of the item with this key: two presses, the second
+        /// the double-click's.
+        /// </summary>
+        public void DoubleClick(string key)
+        {
+            foreach (int clicks in new[] { 1, 2 })
+            {
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(Control<Button>(key), new object[] { new MouseEventArgs(MouseButtons.Left, clicks, 2, 2, 0) });
+                Control<Button>(key).PerformClick();
+            }
             Application.DoEvents();
         }
 
@@ -182,7 +209,9 @@ namespace Qualerex.MassScheduling.Tests
         public void Dispose()
         {
             timer.Stop();
+            Host.Close();
             Window.Close();
+            Host.Dispose();
             Window.Dispose();
             Console.SetOut(console);
         }

@@ -255,18 +255,18 @@ namespace Infragistics.Win.UltraWinExplorerBar
     public class UltraExplorerBarItem
     {
         private bool visible = true;
-        private DateTime lastClick;
+        private bool doubleClick;
         private string toolTipText;
 
         public UltraExplorerBarItem()
         {
             Settings = new ItemSettings(this);
-            // A second click within the double-click time is the double-click.
+            // The second press of a mouse double-click is the double-click; a key press is a click.
+            Button.MouseDown += (s, e) => doubleClick = e.Clicks > 1;
             Button.Click += (s, e) =>
             {
-                bool second = (DateTime.Now - lastClick).TotalMilliseconds < SystemInformation.DoubleClickTime;
-                lastClick = second ? DateTime.MinValue : DateTime.Now;
-                Group?.Bar?.RaiseItemClick(this, second);
+                Group?.Bar?.RaiseItemClick(this, doubleClick);
+                doubleClick = false;
             };
         }
 
