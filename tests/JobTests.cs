@@ -34,7 +34,7 @@ namespace Qualerex.MassScheduling.Tests
             Screen.Run(() => new LaterElement(), s =>
             {
                 Assert.Empty(s.Groups);
-                ((LaterElement)s.Host).Activate();
+                ((LaterElement)s.Host).ActivateElement();
                 Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, s.Groups);
             });
         }
@@ -325,7 +325,7 @@ namespace Qualerex.MassScheduling.Tests
                 get { return false; }
             }
 
-            public void Activate()
+            public void ActivateElement()
             {
                 activated = true;
                 ElementActivatedAction();
