@@ -2,25 +2,7 @@ using System.Drawing;
 using System.Globalization;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolTip;
-using log4net;
 using Velneto.RISr2.r2Common.ControlIntercept;
-
-namespace Velneto.RISr2.Lib.LogWriter
-{
-    public static class LogManagerExtensions
-    {
-        extension(LogManager)
-        {
-            /// <summary>
-            /// The log4net logger of that name; log4net keeps one logger a name.
-            /// </summary>
-            public static ILog GetCachedLogger(string name)
-            {
-                return LogManager.GetLogger(typeof(LogManagerExtensions).Assembly, name);
-            }
-        }
-    }
-}
 
 namespace Velneto.RISr2.r2Common.ControlIntercept
 {

@@ -1,13 +1,12 @@
 using Qualerex.MassScheduling.Common;
 using log4net;
-using Velneto.RISr2.Lib.LogWriter;
 using Microsoft.Practices.CompositeUI.Collections;
 
 namespace Qualerex.MassScheduling.Admin
 {
     public class AdminWorkItem : MassSchedulingWorkItem
     {
-        public static readonly new ILog Logger = LogManager.GetCachedLogger("Vue RIS");
+        public static readonly new ILog Logger = LogManager.GetLogger("Vue RIS");
         private string viewId = "AdminView";
 
         protected override void OnRunStarted()
