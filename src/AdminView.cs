@@ -132,7 +132,6 @@ namespace Qualerex.MassScheduling.Admin
 		/// </summary>
 		public ISmartPartInfo GetSmartPartInfo(Type smartPartInfoType)
 		{
-			ISmartPartInfoProvider provider = this;
 			return infoProvider.GetSmartPartInfo(smartPartInfoType);
 		}
 		#endregion
@@ -144,12 +143,10 @@ namespace Qualerex.MassScheduling.Admin
 		{
             this.BackColor = ColourManager.getInstance().BackColour;
 
-			// Any auth level other than zero hides the item, so only the level whose underlying
-			// value is zero keeps Master Filters visible. The constructor compares against
-			// AuthLevelEnum.ALLOW by name instead.
-			if ((int)AuthorizationManager.GetAuthLevelCurrentUser("UI.MassScheduling.OpenFilter") != 0)
+			// Any auth level other than ALLOW hides the item.
+			if (AuthorizationManager.GetAuthLevelCurrentUser("UI.MassScheduling.OpenFilter") != AuthLevelEnum.ALLOW)
 			   ultraExplorerBar1.GetItemByKey(BarItems.MasterFilters.ToString()).Visible = false;
-			if ((int)AuthorizationManager.GetAuthLevelCurrentUser("UI.MassScheduling.OpenTemplate") != 0)
+			if (AuthorizationManager.GetAuthLevelCurrentUser("UI.MassScheduling.OpenTemplate") != AuthLevelEnum.ALLOW)
 			   ultraExplorerBar1.GetItemByKey(BarItems.FilterTemplates.ToString()).Visible = false;
 			// The Filters group is hidden only when both of its items are hidden, so an empty
 			// group header is never shown.
