@@ -105,10 +105,10 @@ namespace Qualerex.MassScheduling.Admin
             }
 		}
 
-		public void DuplicatesdWorklist()
+		public void DuplicatesWorklist()
 		{
 			if(AdminWorkItem.Logger.IsDebugEnabled)
-				AdminWorkItem.Logger.Debug(String.Format("AdminPresenter.DuplicatesdWorklist() screeningGroupTypeKey'{0}' ", ScreeningGroupTypeKey));
+				AdminWorkItem.Logger.Debug(String.Format("AdminPresenter.DuplicatesWorklist() screeningGroupTypeKey'{0}' ", ScreeningGroupTypeKey));
 
 			ScreeningGroupEventArgs args = new ScreeningGroupEventArgs ();
             args.ScreeningGroupTypeKey = ScreeningGroupTypeKey;
@@ -373,8 +373,8 @@ namespace Qualerex.MassScheduling.Admin
 			bool patientAdded = false;
 			string errorMessage = "";
 
-			PatientSearchEventArgs args1 = new PatientSearchEventArgs();
-			args1.AfterPatientSelected += 
+			PatientSearchEventArgs searchArgs = new PatientSearchEventArgs();
+			searchArgs.AfterPatientSelected += 
 				delegate (decimal patientKey, DataSetContainer dsc)
 				{
 					if(AdminWorkItem.Logger.IsDebugEnabled)
@@ -395,7 +395,7 @@ namespace Qualerex.MassScheduling.Admin
 						if(AdminWorkItem.Logger.IsDebugEnabled)
 							AdminWorkItem.Logger.Debug(String.Format("AdminPresenter.CheckGroupForNewPatients() duplicated is {0}", duplicatePatients));
 
-						args1.ClosePatientSearchFormAfterSelection = true;
+						searchArgs.ClosePatientSearchFormAfterSelection = true;
 						View.RefreshData();
 
 						//lock group and open single patient scheduling
@@ -435,7 +435,7 @@ namespace Qualerex.MassScheduling.Admin
 									if(AdminWorkItem.Logger.IsDebugEnabled)
 										AdminWorkItem.Logger.Debug ("AdminPresenter.AddPatient() patient was successfully added to group");
 
-									args1.ClosePatientSearchFormAfterSelection = true;
+									searchArgs.ClosePatientSearchFormAfterSelection = true;
 									View.RefreshData();
 									//lock group and open single patient scheduling
 									ScreeningGroupEventArgs  singleGroupArgs  =  new ScreeningGroupEventArgs ();
@@ -451,7 +451,7 @@ namespace Qualerex.MassScheduling.Admin
 								}
 								else
 								{
-									args1.ClosePatientSearchFormAfterSelection = false;
+									searchArgs.ClosePatientSearchFormAfterSelection = false;
 									View.UserNotification ("Patient Cannot Be Added to the Screening Group", 
 										errorMessage, 
 										MessageBoxButtons.OK, 
@@ -461,14 +461,14 @@ namespace Qualerex.MassScheduling.Admin
 							}
 							else
 							{
-								args1.ClosePatientSearchFormAfterSelection = false;
+								searchArgs.ClosePatientSearchFormAfterSelection = false;
 							}
 						}
 						else // not duplicates but the patient was still not added, this is error scenario, let the user to search for new patient
 						{
 							// The add failed for a reason other than duplicates. The form stays
 							// open so the user can pick another patient.
-							args1.ClosePatientSearchFormAfterSelection = false;
+							searchArgs.ClosePatientSearchFormAfterSelection = false;
 							View.UserNotification ("Patient Cannot Be Added to the Screening Group", 
 								errorMessage, 
 								MessageBoxButtons.OK, 
@@ -477,13 +477,13 @@ namespace Qualerex.MassScheduling.Admin
 						}
 					}
 				};
-			CustomCommandHelper.Execute(WorkItem.RootWorkItem.Commands[Commands.OpenPatientSearchFormCommand], args1);
+			CustomCommandHelper.Execute(WorkItem.RootWorkItem.Commands[Commands.OpenPatientSearchFormCommand], searchArgs);
 		}
 
 		public void FindPatient()
 		{
-			PatientSearchEventArgs args1= new PatientSearchEventArgs ();
-			args1.AfterPatientSelected += 
+			PatientSearchEventArgs searchArgs= new PatientSearchEventArgs ();
+			searchArgs.AfterPatientSelected += 
 				delegate (decimal patientKey, DataSetContainer aDSC)
 				{
 					if(AdminWorkItem.Logger.IsDebugEnabled)
@@ -504,7 +504,7 @@ namespace Qualerex.MassScheduling.Admin
 					args.PatientKey = patientKey;
 					CustomCommandHelper.Execute(WorkItem.RootWorkItem, Commands.SinglePatientSchedulingCommand, args);
 				};
-            CustomCommandHelper.Execute(WorkItem.RootWorkItem.Commands[Commands.OpenPatientSearchFormCommand], args1);
+            CustomCommandHelper.Execute(WorkItem.RootWorkItem.Commands[Commands.OpenPatientSearchFormCommand], searchArgs);
 			// Runs after the search command returns, whether or not a patient was chosen.
 			View.RefreshData();
 		}
@@ -624,8 +624,8 @@ namespace Qualerex.MassScheduling.Admin
 					msgBody = String.Format(GUIIntercept.ApplyTranslation("{0} new patients were found. Would you like to add them to the screening group?"), newPatientsCount);
 				}
 
-				DialogResult dleg = View.UserNotification(msgTitle, msgBody, MessageBoxButtons.YesNo, MessageBoxIcon.Question, false);
-				if (dleg == DialogResult.Yes)
+				DialogResult answer = View.UserNotification(msgTitle, msgBody, MessageBoxButtons.YesNo, MessageBoxIcon.Question, false);
+				if (answer == DialogResult.Yes)
 				{
 					excludeDuplicates = false;
 					return true;
@@ -644,8 +644,8 @@ namespace Qualerex.MassScheduling.Admin
 				{
 					msgBody = String.Format(GUIIntercept.ApplyTranslation("{0} new patients were found, all of whom already belong to other active screening groups. Would you like to add these patinets to the current screening group?"), newPatientsCount);
 
-					DialogResult dleg = View.UserNotification(msgTitle, msgBody, MessageBoxButtons.YesNo, MessageBoxIcon.Question, false);
-					if (dleg == DialogResult.Yes)
+					DialogResult answer = View.UserNotification(msgTitle, msgBody, MessageBoxButtons.YesNo, MessageBoxIcon.Question, false);
+					if (answer == DialogResult.Yes)
 					{
 						excludeDuplicates = false;
 						return true;
@@ -693,13 +693,13 @@ namespace Qualerex.MassScheduling.Admin
 					// identical.
 					String[] retValues = { "Include Duplicates", "Exclude Duplicates", "No" };
 
-					String dleg = View.UserNotification(msgTitle, msgBody, buttonValues, retValues);
-					if (dleg == "Include Duplicates")
+					String choice = View.UserNotification(msgTitle, msgBody, buttonValues, retValues);
+					if (choice == "Include Duplicates")
 					{
 						excludeDuplicates = false;
 						return true;
 					}
-					else if (dleg == "Exclude Duplicates")
+					else if (choice == "Exclude Duplicates")
 					{
 						excludeDuplicates = true;
 						return true;

@@ -52,7 +52,7 @@ namespace Qualerex.MassScheduling.Admin
 			tabInfo.Title = GUIIntercept.ApplyTranslation(tabInfo.Title);
 			// A single chained assignment keeps the context menu item, the bar item and the whole
 			// Admin group visible together, and only for users allowed to unlock screen groups.
-			// DisalbleAllButtonsAndMenuItems and EnableButtonsAndMenuItems check this visibility
+			// DisableAllButtonsAndMenuItems and EnableButtonsAndMenuItems check this visibility
 			// before touching the bar item.
 			AdminUnLockGroupMenuItem.Visible = ultraExplorerBar1.GetItemByKey(BarItems.UnlockGroup.ToString()).Visible = ultraExplorerBar1.Groups[BarGroups.Admin.ToString()].Visible =
 				AuthorizationManager.GetAuthLevelCurrentUser("UI.MassScheduling.UnLockScreenGroup") == AuthLevelEnum.ALLOW;
@@ -209,7 +209,7 @@ namespace Qualerex.MassScheduling.Admin
                 // out the actions during the reload. VisibleChanged passes false, so the buttons
                 // stay enabled.
                 if (disableButtons)
-				    DisalbleAllButtonsAndMenuItems();
+				    DisableAllButtonsAndMenuItems();
                 
                 // Groups are filtered by inactiveGroupState, so the grid shows either the active
                 // or the inactive set depending on the current toggle.
@@ -312,7 +312,7 @@ namespace Qualerex.MassScheduling.Admin
 		/// <summary>
 		/// Disables all action buttons
 		/// </summary>
-		private void DisalbleAllButtonsAndMenuItems()
+		private void DisableAllButtonsAndMenuItems()
 		{
 			ultraExplorerBar1.GetItemByKey(BarItems.ShowActiveInactive.ToString()).Settings.Enabled = DefaultableBoolean.False;
 			ultraExplorerBar1.GetItemByKey(BarItems.ScheduledWorklist.ToString()).Settings.Enabled = 
@@ -419,7 +419,7 @@ namespace Qualerex.MassScheduling.Admin
 		/// </summary>
 		private void View_DuplicatesWorklist()
 		{
-			Presenter.DuplicatesdWorklist();
+			Presenter.DuplicatesWorklist();
 		}
 
 		/// <summary>
